@@ -597,6 +597,7 @@ namespace TAReports
             try
             {
                 reportObject.ReportFilePath = this.FilePath;
+                reportObject.TA_ApplicaitonPath = ApplicationPath;
                 reportObject.DateOptionText = ToDateRange(report.DateOptionText);
                 reportObject.reportOption = ToReportOption(report.OptionType.ToString());
                 if (reportObject.reportOption == reportOptionType.SpecificObject)

@@ -248,18 +248,10 @@ namespace TAReports
             {
                 string exp = string.Empty;
 
-                if (ReportStartDate.Date == ReportEndDate.Date)
-                {
-                    string date1 = ReportStartDate.Date.ToString("yyyy-MM-dd");
-                    string date2 = ReportEndDate.Date.ToString("yyyy-MM-dd");
-                    exp = " ( Year(RunStartTime)= " + ReportStartDate.Year.ToString() + " AND Month(RunStartTime)= " + ReportStartDate.Month.ToString() + " AND Day(RunStartTime)= " + ReportStartDate.Day.ToString() + ")";
-                }
-                else
-                {
-                    string date1 = ReportStartDate.Date.ToString("yyyy-MM-dd");
-                    string date2 = ReportEndDate.Date.ToString("yyyy-MM-dd");
-                    exp = "  (RunStartTime >= #" + date1 + "# AND  RunStartTime <= #" + date2 + "#)";
-                }
+                // Whole days: from the start date's midnight up to, not including, the midnight after the end date
+                string date1 = ReportStartDate.Date.ToString("yyyy-MM-dd");
+                string date2 = ReportEndDate.Date.AddDays(1).ToString("yyyy-MM-dd");
+                exp = "  (RunStartTime >= #" + date1 + "# AND  RunStartTime < #" + date2 + "#)";
                 return exp;
             }
             catch

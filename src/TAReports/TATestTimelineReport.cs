@@ -35,6 +35,7 @@ namespace TAReports
         {
             iFilterPorpertyList = new List<int>();
             ReportOutputData = new Dictionary<RunStatus, DataTable>();
+            MasterData = new DataSet();
             DataSourceFilePath = string.Empty;
             DataSourceFilePath = DSFilePath;
             _myError = ErrCode.None;
@@ -51,6 +52,7 @@ namespace TAReports
         {
             iFilterPorpertyList = new List<int>();
             ReportOutputData = new Dictionary<RunStatus, DataTable>();
+            MasterData = new DataSet();
             DataSourceFilePath = string.Empty;
             DataSourceFilePath = DSFilePath;
             reportOption = FilterType;
@@ -69,6 +71,7 @@ namespace TAReports
         {
             iFilterPorpertyList = new List<int>();
             ReportOutputData = new Dictionary<RunStatus, DataTable>();
+            MasterData = new DataSet();
             DataSourceFilePath = string.Empty;
             DataSourceFilePath = DSFilePath;
             ReportStartDate = StartDate;
@@ -88,6 +91,7 @@ namespace TAReports
         {
             iFilterPorpertyList = new List<int>();
             ReportOutputData = new Dictionary<RunStatus, DataTable>();
+            MasterData = new DataSet();
             DataSourceFilePath = string.Empty;
             DataSourceFilePath = DSFilePath;
             reportOption = FilterType;
@@ -482,7 +486,7 @@ namespace TAReports
                     DataRow[] FromStartDate, UntilEndDate;
 
                     // Execute Rows from the start date
-                    FromStartDate = TempTable.Select(FilterPropertyClause(true));
+                    FromStartDate = PropertyRows.CopyToDataTable().Select(FilterPropertyClause(true));
                     // Execute Rows up to the end date
                     UntilEndDate = FromStartDate.CopyToDataTable().Select(FilterPropertyClause(false));
 
@@ -544,7 +548,7 @@ namespace TAReports
                         DataRow[] FromStartDate, UntilEndDate;
 
                         // Execute Rows from the start date
-                        FromStartDate = TempTable.Select(FilterPropertyClause(true));
+                        FromStartDate = PropertyRows.CopyToDataTable().Select(FilterPropertyClause(true));
                         // Execute Rows up to the end date
                         UntilEndDate = FromStartDate.CopyToDataTable().Select(FilterPropertyClause(false));
 
@@ -675,20 +679,20 @@ namespace TAReports
                 if (FilteredData.Rows.Count > 0)
                 {
                     // Filtered created eligibility execution details
-                    FilteredData.Select("PROPERTYNAME = " + (int)Status.Created +
-                                                                " AND " + "PROPERTYSTATUS = " + (int)RunStatus.Created + "");
+                    AddOutputRows(RunStatus.Created, FilteredData.Select("PROPERTYNAME = " + (int)Status.Created +
+                                                                " AND " + "PROPERTYSTATUS = " + (int)RunStatus.Created + ""));
 
                     // Filtered updated eligibility execution details
-                    FilteredData.Select("PROPERTYNAME = " + (int)Status.Modified +
-                                                                " AND " + "PROPERTYSTATUS = " + (int)RunStatus.Modified + "");
+                    AddOutputRows(RunStatus.Modified, FilteredData.Select("PROPERTYNAME = " + (int)Status.Modified +
+                                                                " AND " + "PROPERTYSTATUS = " + (int)RunStatus.Modified + ""));
 
                     // Filtered deleted eligibility execution details
-                    FilteredData.Select("PROPERTYNAME = " + (int)Status.Deleted +
-                                                                " AND " + "PROPERTYSTATUS = " + (int)RunStatus.Deleted + "");
+                    AddOutputRows(RunStatus.Deleted, FilteredData.Select("PROPERTYNAME = " + (int)Status.Deleted +
+                                                                " AND " + "PROPERTYSTATUS = " + (int)RunStatus.Deleted + ""));
 
                     // Filtered completed run eligibility execution details
-                    FilteredData.Select("PROPERTYNAME = " + (int)Status.Run +
-                                                                " AND " + "PROPERTYSTATUS = " + (int)RunStatus.Completed + "");
+                    AddOutputRows(RunStatus.Completed, FilteredData.Select("PROPERTYNAME = " + (int)Status.Run +
+                                                                " AND " + "PROPERTYSTATUS = " + (int)RunStatus.Completed + ""));
                     return true;
                 }
                 return false;
@@ -697,6 +701,15 @@ namespace TAReports
             {
                 return false;
             }
+        }
+
+        /// <summary>
+        /// Puts the selected rows into the report output under the given status, when there are any
+        /// </summary>
+        private void AddOutputRows(RunStatus OutputStatus, DataRow[] SelectedRows)
+        {
+            if (SelectedRows.Count() != 0)
+                FilterData.Add(OutputStatus, SelectedRows.CopyToDataTable());
         }
 
         /// <summary>

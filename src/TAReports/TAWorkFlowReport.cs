@@ -15,6 +15,12 @@ namespace TAReports
     /// </summary>
     public class TAWorkFlowReport : TAReport
     {
+        /// <summary>
+        /// File extensions of the runs this report covers: the current one and the old one
+        /// </summary>
+        protected string NewExtension = EXT_WORKFLOW;
+        protected string OldExtension = OLD_WORKFLOW_EXT;
+
         #region TACore : constructors/destructors declaration
 
         /// <summary>
@@ -177,8 +183,7 @@ namespace TAReports
                 {
                     //if user selected ALL option
                     case reportOptionType.All:
-                        retVal = AllRun("TAEvent = " + (int)ToolEvent.ToolResults + "",
-                            "TAPropertyName = " + (int)TestResult.Running + "");
+                        retVal = AllRun(NewExtension, OldExtension);
                         break;
 
                     //if user selected SINGLE OBJECT option 
@@ -197,7 +202,7 @@ namespace TAReports
                         if (SpecificFolderPath != string.Empty)
                         {
                             //Pass the folder path to filter data details
-                            retVal = FolderSpecificRun(SpecificFolderPath, "TAEvent = " + (int)ToolEvent.ToolResults + "");
+                            retVal = FolderSpecificRun(SpecificFolderPath, NewExtension);
                         }
                         else
                             MyException = ErrCode.FolderNotFound;

@@ -1,0 +1,114 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using TAReports;
+using Xunit;
+
+namespace TAReports.Tests
+{
+    public class TimelineReportTests
+    {
+        [Fact]
+        public void TestTimeline_AllPutsEachEntryKindOfTodayInItsTable()
+        {
+            using (AppFolder app = new AppFolder())
+            {
+                DateTime today = DateTime.Today;
+                app.Entry(@"\Tests\a.tamx", Status.Created, RunStatus.Created, today);
+                app.Entry(@"\Tests\a.tamx", Status.Created, RunStatus.Created, today.AddDays(-1));
+                app.Entry(@"\Tests\a.tamx", Status.Modified, RunStatus.Modified, today);
+                app.Entry(@"\Tests\b.tamx", Status.Deleted, RunStatus.Deleted, today);
+                app.Entry(@"\Tests\a.tamx", Status.Run, RunStatus.Completed, today);
+                app.Entry(@"\Tests\a.tamx", Status.Run, RunStatus.Failed, today);
+                app.Run(@"Tests\a.tamx", today, RunOutCome.Pass);
+                app.SaveLog();
+                TATestTimelineReport saving = new TATestTimelineReport(null, reportOptionType.All, today, today, new List<int> { 1, 2, 3, 4 });
+                saving.DateOptionText = DateRange.Today;
+
+                TATestTimelineReport report = Assert.IsType<TATestTimelineReport>(app.SaveAndOpen(saving, ReportType.TestTimeline));
+
+                Assert.Equal(new List<int> { 1, 2, 3, 4 }, report.FilterProperty);
+                Assert.True(report.Generate());
+                Assert.Equal(1, AppFolder.Count(report, RunStatus.Created));
+                Assert.Equal(1, AppFolder.Count(report, RunStatus.Modified));
+                Assert.Equal(1, AppFolder.Count(report, RunStatus.Deleted));
+                Assert.Equal(1, AppFolder.Count(report, RunStatus.Completed));
+                Assert.Equal(0, AppFolder.Count(report, RunStatus.Failed));
+            }
+        }
+
+        [Fact]
+        public void WorkFlowTimeline_SpecificFilesKeepTheChosenKindWithinCustomDates()
+        {
+            using (AppFolder app = new AppFolder())
+            {
+                string flow = app.File("Flows", "f.wkfx");
+                app.Entry(@"\Flows\f.wkfx", Status.Modified, RunStatus.Modified, new DateTime(2026, 3, 11));
+                app.Entry(@"\Flows\f.wkfx", Status.Created, RunStatus.Created, new DateTime(2026, 3, 11));
+                app.Entry(@"\Flows\f.wkfx", Status.Modified, RunStatus.Modified, new DateTime(2026, 3, 20));
+                app.Entry(@"\Flows\g.wkfx", Status.Modified, RunStatus.Modified, new DateTime(2026, 3, 11));
+                app.SaveLog();
+                TAWorkFlowTimelneReport saving = new TAWorkFlowTimelneReport(null)
+                {
+                    reportOption = reportOptionType.SpecificObject,
+                    SpecificFilesPath = new[] { flow },
+                    DateOptionText = DateRange.None,
+                    ReportStartDate = new DateTime(2026, 3, 10),
+                    ReportEndDate = new DateTime(2026, 3, 12),
+                    FilterProperty = new List<int> { 3 }
+                };
+
+                TAWorkFlowTimelneReport report = Assert.IsType<TAWorkFlowTimelneReport>(app.SaveAndOpen(saving, ReportType.WorkFlowTimeline));
+
+                Assert.Equal(new[] { flow }, report.SpecificFilesPath);
+                Assert.Equal(new DateTime(2026, 3, 12), report.ReportEndDate);
+                Assert.True(report.Generate());
+                Assert.Equal(1, AppFolder.Count(report, RunStatus.Modified));
+                Assert.Equal(0, AppFolder.Count(report, RunStatus.Created));
+            }
+        }
+
+        [Fact]
+        public void FolderOptionKeepsTheChosenKindOfItsFiles()
+        {
+            using (AppFolder app = new AppFolder())
+            {
+                app.File("Scripts", "x.pya");
+                app.File("Scripts", "y.tamx");
+                // The name as the report lists it: the path less the application folder
+                string listed = Path.Combine(app.Root, "Scripts", "x.pya").Replace(app.Root, "");
+                app.Entry(listed, Status.Created, RunStatus.Created, DateTime.Today);
+                app.Entry(listed, Status.Modified, RunStatus.Modified, DateTime.Today);
+                app.Entry(Path.Combine(app.Root, "Scripts", "y.tamx").Replace(app.Root, ""), Status.Created, RunStatus.Created, DateTime.Today);
+                app.SaveLog();
+                TATestTimelineReport report = new TATestTimelineReport(app.LogPath, reportOptionType.SpecificFolder,
+                    DateTime.Today, DateTime.Today, new List<int> { 1 })
+                {
+                    SpecificFolderPath = Path.Combine(app.Root, "Scripts"),
+                    TAApplicationPath = app.Root
+                };
+
+                Assert.True(report.Generate());
+                Assert.Equal(1, AppFolder.Count(report, RunStatus.Created));
+                Assert.Equal(0, AppFolder.Count(report, RunStatus.Modified));
+            }
+        }
+
+        [Fact]
+        public void FilterRunData_SplitsCompletedAndFailedRuns()
+        {
+            using (AppFolder app = new AppFolder())
+            {
+                app.Entry(@"\Tests\a.tamx", Status.Run, RunStatus.Completed, DateTime.Today);
+                app.Entry(@"\Tests\a.tamx", Status.Run, RunStatus.Failed, DateTime.Today);
+                app.Entry(@"\Tests\b.tamx", Status.Run, RunStatus.Failed, DateTime.Today);
+                app.Entry(@"\Tests\b.tamx", Status.Created, RunStatus.Created, DateTime.Today);
+                TATestTimelineReport report = new TATestTimelineReport(null);
+
+                Assert.True(report.FilterRunData(app.Log));
+                Assert.Equal(1, AppFolder.Count(report, RunStatus.Completed));
+                Assert.Equal(2, AppFolder.Count(report, RunStatus.Failed));
+            }
+        }
+    }
+}
