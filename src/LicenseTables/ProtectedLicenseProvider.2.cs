@@ -12,7 +12,8 @@ namespace LicenseTables
 
         /// <summary>
         /// Nested calls made while validation is running see the flag set and get a license back at
-        /// once instead of running validation again. The flag is cleared once validation returns.
+        /// once instead of running validation again. The flag is cleared once validation returns or
+        /// throws.
         /// </summary>
         public override System.ComponentModel.License GetLicense(System.ComponentModel.LicenseContext e, System.Type p, object q, bool r)
         {
@@ -23,9 +24,15 @@ namespace LicenseTables
             initialized = true;
             lock (LicenseLock)
             {
-                System.ComponentModel.License n = ValidateLicense(e, p, q, r, false, false, false, Memory.Patching.ProcessPatcher.GetString(3582), Memory.Patching.ProcessPatcher.GetString(3628), null, false, false, false);
-                initialized = false;
-                return n;
+                try
+                {
+                    System.ComponentModel.License n = ValidateLicense(e, p, q, r, false, false, false, Memory.Patching.ProcessPatcher.GetString(3582), Memory.Patching.ProcessPatcher.GetString(3628), null, false, false, false);
+                    return n;
+                }
+                finally
+                {
+                    initialized = false;
+                }
             }
         }
 
@@ -329,7 +336,7 @@ namespace LicenseTables
                     // AnyLoadedAssemblyMatches produces.
                     return w.ToString().Replace(Memory.Patching.ProcessPatcher.GetString(4610), "").Replace(Memory.Patching.ProcessPatcher.GetString(4618), "");
                 }
-                else if (p == typeof(System.Reflection.GuidAttribute))
+                else if (p == typeof(System.Runtime.InteropServices.GuidAttribute))
                 {
                     return e.GetName().Name;
                 }
@@ -387,7 +394,7 @@ namespace LicenseTables
                         // Removals are made on both sides before comparing versions.
                         if (x.ToString().Replace(Memory.Patching.ProcessPatcher.GetString(4624), "").Replace(Memory.Patching.ProcessPatcher.GetString(4632), "") == p.Replace(Memory.Patching.ProcessPatcher.GetString(4638), "").Replace(Memory.Patching.ProcessPatcher.GetString(4646), "")) return true;
                     }
-                    else if (e == typeof(System.Reflection.GuidAttribute))
+                    else if (e == typeof(System.Runtime.InteropServices.GuidAttribute))
                     {
                         if (q.GetName().Name.ToString() == p) return true;
                     }

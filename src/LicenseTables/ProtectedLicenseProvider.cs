@@ -32,6 +32,14 @@ namespace LicenseTables {
         
         private uint bitBuffer;
 
+        /// <summary>
+        /// The bit of bitBuffer that NextBit hands out next. It starts at 1 so that the first call
+        /// draws a word; each draw restarts it at the top bit, e6gyarEgE0.
+        /// </summary>
+        private uint bitMask = 1;
+
+        private const uint e6gyarEgE0 = 0x80000000;
+
         private const uint Seed1 = 842502087U;
 
         private const uint Seed2 = 3579807591U;
@@ -63,9 +71,9 @@ namespace LicenseTables {
         [DllImport("user32.dll", EntryPoint="EnableWindow")]
         internal static extern bool EnableWindow(IntPtr p0, bool p1);
 
-        internal static object LicenseLock;
+        internal static object LicenseLock = new object();
 
-        internal static object FingerprintLock;
+        internal static object FingerprintLock = new object();
 
         /// <summary>
         /// The StringBuilder capacity must be at least the size passed as the third argument, since
