@@ -14,7 +14,6 @@ namespace TAReports
         {
             // Run suites are found by their folder, whatever their extension
             NewExtension = string.Empty;
-            OldExtension = string.Empty;
         }
 
         /// <summary>

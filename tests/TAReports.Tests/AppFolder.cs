@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using TAReports;
 using Xunit;
 
@@ -72,10 +73,10 @@ namespace TAReports.Tests
             return opened;
         }
 
-        public static int Count(TAReport report, RunStatus status)
+        /// <summary>The row count of each output table, as "AllRun:3 Completed:2 Failed:1".</summary>
+        public static string Counts(TAReport report)
         {
-            DataTable table;
-            return report.ReportOutputData.TryGetValue(status, out table) ? table.Rows.Count : 0;
+            return string.Join(" ", report.ReportOutputData.OrderBy(output => output.Key).Select(output => output.Key + ":" + output.Value.Rows.Count));
         }
 
         public void Dispose()

@@ -24,10 +24,8 @@ namespace TAReports.Tests
                 TAReport report = app.SaveAndOpen(new TATestReport(null) { DateOptionText = DateRange.Today }, ReportType.TestRun);
 
                 Assert.True(report.Generate());
-                Assert.Equal(3, AppFolder.Count(report, RunStatus.AllRun));
-                Assert.Equal(2, AppFolder.Count(report, RunStatus.Completed));
+                Assert.Equal("AllRun:3 Completed:2 Failed:1", AppFolder.Counts(report));
                 Assert.Equal(@"Tests\b.tamn", report.ReportOutputData[RunStatus.Failed].Rows[0]["FileLocation"]);
-                Assert.Equal(1, AppFolder.Count(report, RunStatus.Failed));
             }
         }
 
@@ -46,9 +44,7 @@ namespace TAReports.Tests
 
                 Assert.IsType<TAWorkFlowReport>(report);
                 Assert.True(report.Generate());
-                Assert.Equal(3, AppFolder.Count(report, RunStatus.AllRun));
-                Assert.Equal(2, AppFolder.Count(report, RunStatus.Completed));
-                Assert.Equal(1, AppFolder.Count(report, RunStatus.Failed));
+                Assert.Equal("AllRun:3 Completed:2 Failed:1", AppFolder.Counts(report));
             }
         }
 
@@ -75,9 +71,7 @@ namespace TAReports.Tests
                 Assert.Equal(reportOptionType.None, report.reportOption);
                 Assert.Equal(new DateTime(2026, 3, 10), report.ReportStartDate);
                 Assert.True(report.Generate());
-                Assert.Equal(3, AppFolder.Count(report, RunStatus.AllRun));
-                Assert.Equal(2, AppFolder.Count(report, RunStatus.Completed));
-                Assert.Equal(1, AppFolder.Count(report, RunStatus.Failed));
+                Assert.Equal("AllRun:3 Completed:2 Failed:1", AppFolder.Counts(report));
             }
         }
 
@@ -97,8 +91,7 @@ namespace TAReports.Tests
 
                 Assert.IsType<TARunSuitReport>(report);
                 Assert.True(report.Generate());
-                Assert.Equal(1, AppFolder.Count(report, RunStatus.AllRun));
-                Assert.Equal(1, AppFolder.Count(report, RunStatus.Completed));
+                Assert.Equal("AllRun:1 Completed:1 Failed:0", AppFolder.Counts(report));
             }
         }
 
@@ -125,8 +118,7 @@ namespace TAReports.Tests
                     DateOptionText = DateRange.AllTime
                 };
                 Assert.True(files.Generate());
-                Assert.Equal(2, AppFolder.Count(files, RunStatus.AllRun));
-                Assert.Equal(1, AppFolder.Count(files, RunStatus.Failed));
+                Assert.Equal("AllRun:2 Completed:2 Failed:1", AppFolder.Counts(files));
 
                 TATestReport folder = new TATestReport(app.LogPath)
                 {
@@ -135,7 +127,7 @@ namespace TAReports.Tests
                     TAApplicationPath = app.Root
                 };
                 Assert.True(folder.Generate());
-                Assert.Equal(1, AppFolder.Count(folder, RunStatus.Completed));
+                Assert.Equal("AllRun:1 Completed:1 Failed:0", AppFolder.Counts(folder));
             }
         }
 
@@ -150,8 +142,7 @@ namespace TAReports.Tests
                 TAWorkFlowReport report = new TAWorkFlowReport(app.LogPath) { DateOptionText = DateRange.AllTime };
 
                 Assert.True(report.Generate());
-                Assert.Equal(5, AppFolder.Count(report, RunStatus.Completed));
-                Assert.Equal(4, AppFolder.Count(report, RunStatus.Failed));
+                Assert.Equal("AllRun:5 Completed:5 Failed:4", AppFolder.Counts(report));
             }
         }
 

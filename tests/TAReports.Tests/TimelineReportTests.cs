@@ -29,11 +29,7 @@ namespace TAReports.Tests
 
                 Assert.Equal(new List<int> { 1, 2, 3, 4 }, report.FilterProperty);
                 Assert.True(report.Generate());
-                Assert.Equal(1, AppFolder.Count(report, RunStatus.Created));
-                Assert.Equal(1, AppFolder.Count(report, RunStatus.Modified));
-                Assert.Equal(1, AppFolder.Count(report, RunStatus.Deleted));
-                Assert.Equal(1, AppFolder.Count(report, RunStatus.Completed));
-                Assert.Equal(0, AppFolder.Count(report, RunStatus.Failed));
+                Assert.Equal("Completed:1 Created:1 Modified:1 Deleted:1", AppFolder.Counts(report));
             }
         }
 
@@ -63,8 +59,7 @@ namespace TAReports.Tests
                 Assert.Equal(new[] { flow }, report.SpecificFilesPath);
                 Assert.Equal(new DateTime(2026, 3, 12), report.ReportEndDate);
                 Assert.True(report.Generate());
-                Assert.Equal(1, AppFolder.Count(report, RunStatus.Modified));
-                Assert.Equal(0, AppFolder.Count(report, RunStatus.Created));
+                Assert.Equal("Modified:1", AppFolder.Counts(report));
             }
         }
 
@@ -89,8 +84,7 @@ namespace TAReports.Tests
                 };
 
                 Assert.True(report.Generate());
-                Assert.Equal(1, AppFolder.Count(report, RunStatus.Created));
-                Assert.Equal(0, AppFolder.Count(report, RunStatus.Modified));
+                Assert.Equal("Created:1", AppFolder.Counts(report));
             }
         }
 
@@ -106,8 +100,7 @@ namespace TAReports.Tests
                 TATestTimelineReport report = new TATestTimelineReport(null);
 
                 Assert.True(report.FilterRunData(app.Log));
-                Assert.Equal(1, AppFolder.Count(report, RunStatus.Completed));
-                Assert.Equal(2, AppFolder.Count(report, RunStatus.Failed));
+                Assert.Equal("Completed:1 Failed:2", AppFolder.Counts(report));
             }
         }
     }
