@@ -731,14 +731,14 @@ namespace TAReports
             {
                 if (isStartEventRequired)
                 {
-                    // To Filter the specific date
-                    ConditionString = string.Format("TAPropertyYear >= {0} AND TAPropertyMonth >= {1} AND TAPropertyDay >= {2}",
+                    // Entries on or after the start date
+                    ConditionString = string.Format("TAPropertyYear > {0} OR (TAPropertyYear = {0} AND (TAPropertyMonth > {1} OR (TAPropertyMonth = {1} AND TAPropertyDay >= {2})))",
                         ReportStartDate.ToString("yyyy"), ReportStartDate.ToString("MM"), ReportStartDate.ToString("dd"));
                 }
                 else
                 {
-                    // given condition to apply the filter for range
-                    ConditionString = string.Format("TAPropertyYear <= {0} AND TAPropertyMonth <= {1} AND TAPropertyDay <= {2}",
+                    // Entries on or before the end date
+                    ConditionString = string.Format("TAPropertyYear < {0} OR (TAPropertyYear = {0} AND (TAPropertyMonth < {1} OR (TAPropertyMonth = {1} AND TAPropertyDay <= {2})))",
                         ReportEndDate.ToString("yyyy"), ReportEndDate.ToString("MM"), ReportEndDate.ToString("dd"));
                 }
             }

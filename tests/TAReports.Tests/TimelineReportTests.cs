@@ -34,32 +34,34 @@ namespace TAReports.Tests
         }
 
         [Fact]
-        public void WorkFlowTimeline_SpecificFilesKeepTheChosenKindWithinCustomDates()
+        public void WorkFlowTimeline_SpecificFilesKeepTheChosenKindWithinCustomDatesAcrossAYearEnd()
         {
             using (AppFolder app = new AppFolder())
             {
                 string flow = app.File("Flows", "f.wkfx");
-                app.Entry(@"\Flows\f.wkfx", Status.Modified, RunStatus.Modified, new DateTime(2026, 3, 11));
-                app.Entry(@"\Flows\f.wkfx", Status.Created, RunStatus.Created, new DateTime(2026, 3, 11));
-                app.Entry(@"\Flows\f.wkfx", Status.Modified, RunStatus.Modified, new DateTime(2026, 3, 20));
-                app.Entry(@"\Flows\g.wkfx", Status.Modified, RunStatus.Modified, new DateTime(2026, 3, 11));
+                app.Entry(@"\Flows\f.wkfx", Status.Modified, RunStatus.Modified, new DateTime(2025, 12, 31));
+                app.Entry(@"\Flows\f.wkfx", Status.Modified, RunStatus.Modified, new DateTime(2026, 1, 1));
+                app.Entry(@"\Flows\f.wkfx", Status.Created, RunStatus.Created, new DateTime(2026, 1, 1));
+                app.Entry(@"\Flows\f.wkfx", Status.Modified, RunStatus.Modified, new DateTime(2025, 1, 31));
+                app.Entry(@"\Flows\f.wkfx", Status.Modified, RunStatus.Modified, new DateTime(2026, 12, 1));
+                app.Entry(@"\Flows\g.wkfx", Status.Modified, RunStatus.Modified, new DateTime(2026, 1, 1));
                 app.SaveLog();
                 TAWorkFlowTimelneReport saving = new TAWorkFlowTimelneReport(null)
                 {
                     reportOption = reportOptionType.SpecificObject,
                     SpecificFilesPath = new[] { flow },
                     DateOptionText = DateRange.None,
-                    ReportStartDate = new DateTime(2026, 3, 10),
-                    ReportEndDate = new DateTime(2026, 3, 12),
+                    ReportStartDate = new DateTime(2025, 12, 30),
+                    ReportEndDate = new DateTime(2026, 1, 2),
                     FilterProperty = new List<int> { 3 }
                 };
 
                 TAWorkFlowTimelneReport report = Assert.IsType<TAWorkFlowTimelneReport>(app.SaveAndOpen(saving, ReportType.WorkFlowTimeline));
 
                 Assert.Equal(new[] { flow }, report.SpecificFilesPath);
-                Assert.Equal(new DateTime(2026, 3, 12), report.ReportEndDate);
+                Assert.Equal(new DateTime(2026, 1, 2), report.ReportEndDate);
                 Assert.True(report.Generate());
-                Assert.Equal("Modified:1", AppFolder.Counts(report));
+                Assert.Equal("Modified:2", AppFolder.Counts(report));
             }
         }
 
