@@ -365,6 +365,13 @@ namespace TAReports
                 MyError = ErrCode.SystemException.ToString() + ex.Message;
                 return null;
             }
+            finally
+            {
+                if (reportFile != null)
+                {
+                    reportFile.Close();
+                }
+            }
         }
         #endregion
 
@@ -725,6 +732,9 @@ namespace TAReports
                     case DateRange.Last12Months:
                         GetPeriodDates(DayOfWeek.Sunday, DateRange.Last12Months, out dtStartDate, out dtEndDate);
                         break;
+                    case DateRange.AllTime:
+                        GetPeriodDates(DayOfWeek.Sunday, DateRange.AllTime, out dtStartDate, out dtEndDate);
+                        break;
                 }
             }
             catch
@@ -801,7 +811,7 @@ namespace TAReports
                     case DateRange.AllTime:
                         {
                             dtStartDate = DateTime.ParseExact("Thu, 01 Jan 1970 00:00:00 GMT", "ddd, dd MMM yyyy HH':'mm':'ss 'GMT'", CultureInfo.InvariantCulture);
-                            dtEndDate = DateTime.ParseExact("Thu, 01 Jan 1970 00:00:00 GMT", "ddd, dd MMM yyyy HH':'mm':'ss 'GMT'", CultureInfo.InvariantCulture);
+                            dtEndDate = DateTime.Now;
                             break;
                         }
                 }

@@ -52,13 +52,14 @@ namespace TAReports
 
         protected bool FillMasterDataSet(string filePath)
         {
+            FileStream File = null;
             try
             {
                 FileInfo fi = new FileInfo(filePath);
                 if (fi.Exists)
                 {
                     MasterData.Clear();
-                    FileStream File = new FileStream(filePath, FileMode.Open);
+                    File = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                     if (File.Length > 0)
                     {
                         MasterData.ReadXml(File);
@@ -89,6 +90,13 @@ namespace TAReports
                 _myError = ErrCode.NoDataToDisplay;
                 return false;
             }
+            finally
+            {
+                if (File != null)
+                {
+                    File.Close();
+                }
+            }
         }
         protected bool AllRun(string NewExtantion, string OldExtantion)
         {
@@ -103,8 +111,7 @@ namespace TAReports
                         return false;
 
                     DataTable filteredTable = filteredResults.CopyToDataTable();
-                    FillTheDataSource(filteredTable);
-                    return true;
+                    return FillTheDataSource(filteredTable);
                 }
                 else
                 {
@@ -138,10 +145,10 @@ namespace TAReports
                 }
                 if (filteredTable.Rows.Count != 0)
                 {
-                    FillTheDataSource(filteredTable);
+                    return FillTheDataSource(filteredTable);
                 }
 
-                return true;
+                return false;
             }
             catch
             {

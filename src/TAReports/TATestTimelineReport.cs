@@ -306,6 +306,7 @@ namespace TAReports
         /// <returns>Completion Status</returns>
         private bool FillMasterDataSet(string AppPathFilterData)
         {
+            FileStream iFileStream = null;
             try
             {
                 // Get the file information
@@ -318,7 +319,7 @@ namespace TAReports
                     MasterData.Clear();
 
                     // Open the specified file
-                    FileStream iFileStream = new FileStream(AppPathFilterData, FileMode.Open);
+                    iFileStream = new FileStream(AppPathFilterData, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 
                     // An empty data source file holds no log data
                     if (iFileStream.Length <= 0L)
@@ -331,7 +332,7 @@ namespace TAReports
                     MasterData.ReadXml(iFileStream);
 
                     // Remove the unnecessary xml tags
-                    if (MasterData.Tables.Contains("TransactionLog"))
+                    if (MasterData.Tables.Contains("TransactionLog") && MasterData.Tables.Contains("AUT"))
                         MasterData.Tables.Remove("AUT");
 
                     // Flush the file stream
@@ -348,8 +349,15 @@ namespace TAReports
             }
             catch
             {
-                MyException = ErrCode.None;
+                MyException = ErrCode.NoDataToDisplay;
                 return false;
+            }
+            finally
+            {
+                if (iFileStream != null)
+                {
+                    iFileStream.Close();
+                }
             }
         }
 

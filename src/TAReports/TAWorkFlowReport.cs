@@ -188,7 +188,7 @@ namespace TAReports
 
                     //if user selected SINGLE OBJECT option 
                     case reportOptionType.SpecificObject:
-                        if (SpecificFilesPath.Count() != 0)
+                        if (SpecificFilesPath != null && SpecificFilesPath.Count() != 0)
                         {
                             //Pass the Single or Multiple File path to filter data details
                             retVal = SingleOrMultipleFileRun(SpecificFilesPath);

@@ -147,6 +147,45 @@ namespace TAReports.Tests
         }
 
         [Fact]
+        public void NoFinishedRunOfTheChosenFilesGivesNoReport()
+        {
+            using (AppFolder app = new AppFolder())
+            {
+                app.Run(@"Tests\a.tamx", Today, RunOutCome.Pass);
+                app.Log.Rows[0]["RunStatus"] = (int)RunStatus.Completed;
+                app.SaveLog();
+
+                Assert.False(new TATestReport(app.LogPath) { DateOptionText = DateRange.AllTime }.Generate());
+                foreach (string file in new[] { @"\Tests\a.tamx", @"\Tests\b.tamx" })
+                {
+                    TATestReport files = new TATestReport(app.LogPath)
+                    {
+                        reportOption = reportOptionType.SpecificObject,
+                        SpecificFilesPath = new[] { app.Root + file },
+                        TAApplicationPath = app.Root,
+                        DateOptionText = DateRange.AllTime
+                    };
+                    Assert.False(files.Generate());
+                }
+            }
+        }
+
+        [Fact]
+        public void EmptyOrUnreadableLogGivesNoReportAndLeavesTheLogFree()
+        {
+            using (AppFolder app = new AppFolder())
+            {
+                foreach (string content in new[] { "", "<ReportDB>" })
+                {
+                    File.WriteAllText(app.LogPath, content);
+
+                    Assert.False(new TATestReport(app.LogPath).Generate());
+                    new FileStream(app.LogPath, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
+                }
+            }
+        }
+
+        [Fact]
         public void MissingDataSourceOrFolderSetsTheError()
         {
             using (AppFolder app = new AppFolder())

@@ -9,18 +9,20 @@ namespace TAReports.Tests
     public class TimelineReportTests
     {
         [Fact]
-        public void TestTimeline_AllPutsEachEntryKindOfTodayInItsTable()
+        public void TestTimeline_AllPutsEachEntryKindOfTodayOrOfAllTimeInItsTable()
         {
             using (AppFolder app = new AppFolder())
             {
                 DateTime today = DateTime.Today;
                 app.Entry(@"\Tests\a.tamx", Status.Created, RunStatus.Created, today);
-                app.Entry(@"\Tests\a.tamx", Status.Created, RunStatus.Created, today.AddDays(-1));
+                app.Entry(@"\Tests\a.tamx", Status.Created, RunStatus.Created, new DateTime(2001, 5, 20));
                 app.Entry(@"\Tests\a.tamx", Status.Modified, RunStatus.Modified, today);
                 app.Entry(@"\Tests\b.tamx", Status.Deleted, RunStatus.Deleted, today);
                 app.Entry(@"\Tests\a.tamx", Status.Run, RunStatus.Completed, today);
                 app.Entry(@"\Tests\a.tamx", Status.Run, RunStatus.Failed, today);
                 app.Run(@"Tests\a.tamx", today, RunOutCome.Pass);
+                // A log with a TransactionLog table and no AUT table
+                app.Log.TableName = "TransactionLog";
                 app.SaveLog();
                 TATestTimelineReport saving = new TATestTimelineReport(null, reportOptionType.All, today, today, new List<int> { 1, 2, 3, 4 });
                 saving.DateOptionText = DateRange.Today;
@@ -30,6 +32,12 @@ namespace TAReports.Tests
                 Assert.Equal(new List<int> { 1, 2, 3, 4 }, report.FilterProperty);
                 Assert.True(report.Generate());
                 Assert.Equal("Completed:1 Created:1 Modified:1 Deleted:1", AppFolder.Counts(report));
+
+                saving.DateOptionText = DateRange.AllTime;
+                report = Assert.IsType<TATestTimelineReport>(app.SaveAndOpen(saving, ReportType.TestTimeline));
+
+                Assert.True(report.Generate());
+                Assert.Equal("Completed:1 Created:2 Modified:1 Deleted:1", AppFolder.Counts(report));
             }
         }
 
@@ -87,6 +95,21 @@ namespace TAReports.Tests
 
                 Assert.True(report.Generate());
                 Assert.Equal("Created:1", AppFolder.Counts(report));
+            }
+        }
+
+        [Fact]
+        public void UnreadableLogSetsNoDataToDisplayAndLeavesTheLogFree()
+        {
+            using (AppFolder app = new AppFolder())
+            {
+                File.WriteAllText(app.LogPath, "<ReportDB>");
+                TATestTimelineReport report = new TATestTimelineReport(app.LogPath, reportOptionType.All,
+                    DateTime.Today, DateTime.Today, new List<int> { 1 });
+
+                Assert.False(report.Generate());
+                Assert.Equal(ErrCode.NoDataToDisplay, report.MyException);
+                new FileStream(app.LogPath, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
             }
         }
 
