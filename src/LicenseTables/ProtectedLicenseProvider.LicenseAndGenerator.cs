@@ -117,9 +117,9 @@ namespace LicenseTables
         /// Sets the generator state. Only the first word comes from the seed, so equal seeds always
         /// give equal sequences.
         /// </summary>
-        internal void SetSeed(int e)
+        internal void SetSeed(int seed)
         {
-            stateA = (uint)e;
+            stateA = (uint)seed;
             stateB = Seed1;
             stateC = Seed2;
             stateD = Seed3;
@@ -145,36 +145,36 @@ namespace LicenseTables
         /// A negative bound throws. The result is a 31-bit draw scaled by IntToUnitScale and by the
         /// bound.
         /// </summary>
-        internal int NextIntUpTo(int e)
+        internal int NextIntUpTo(int maxValue)
         {
-            if (e < 0)
+            if (maxValue < 0)
             {
-                throw new System.Exception(Memory.Patching.ProcessPatcher.GetString(3314) + e.ToString() + Memory.Patching.ProcessPatcher.GetString(3340));
+                throw new System.Exception(Memory.Patching.ProcessPatcher.GetString(3314) + maxValue.ToString() + Memory.Patching.ProcessPatcher.GetString(3340));
             }
             uint p = stateA ^ (stateA << 11);
             stateA = stateB;
             stateB = stateC;
             stateC = stateD;
-            return (int)(IntToUnitScale * (int.MaxValue & (int)(stateD = (stateD ^ (stateD >> 19)) ^ (p ^ (p >> 8)))) * e);
+            return (int)(IntToUnitScale * (int.MaxValue & (int)(stateD = (stateD ^ (stateD >> 19)) ^ (p ^ (p >> 8)))) * maxValue);
         }
 
         /// <summary>
-        /// Any result outside [e, p] is replaced by p.
+        /// Any result outside [minValue, maxValue] is replaced by maxValue.
         /// </summary>
-        internal int NextIntInRange(int e, int p)
+        internal int NextIntInRange(int minValue, int maxValue)
         {
-            int q = NextIntRangeCore(e, p);
-            return (q < e || q > p) ? p : q;
+            int q = NextIntRangeCore(minValue, maxValue);
+            return (q < minValue || q > maxValue) ? maxValue : q;
         }
 
         /// <summary>
-        /// If e &gt; p it throws. When p - e overflows int, the difference is taken in long and the
-        /// full 32-bit draw is used. For example, e = int.MinValue and p = int.MaxValue gives r =
-        /// -1, which takes that branch.
+        /// If minValue &gt; maxValue it throws. When maxValue - minValue overflows int, the difference
+        /// is taken in long and the full 32-bit draw is used. For example, minValue = int.MinValue
+        /// and maxValue = int.MaxValue gives r = -1, which takes that branch.
         /// </summary>
-        private int NextIntRangeCore(int e, int p)
+        private int NextIntRangeCore(int minValue, int maxValue)
         {
-            if (e > p)
+            if (minValue > maxValue)
             {
                 throw new System.Exception(Memory.Patching.ProcessPatcher.GetString(3392));
             }
@@ -182,8 +182,8 @@ namespace LicenseTables
             stateA = stateB;
             stateB = stateC;
             stateC = stateD;
-            int r = p - e;
-            return (r < 0) ? (e + (int)(RandomScaleHigh * (stateD = (stateD ^ (stateD >> 19)) ^ (q ^ (q >> 8))) * ((long)p - (long)e))) : (e + (int)(IntToUnitScale * (int.MaxValue & (int)(stateD = (stateD ^ (stateD >> 19)) ^ (q ^ (q >> 8)))) * r));
+            int r = maxValue - minValue;
+            return (r < 0) ? (minValue + (int)(RandomScaleHigh * (stateD = (stateD ^ (stateD >> 19)) ^ (q ^ (q >> 8))) * ((long)maxValue - (long)minValue))) : (minValue + (int)(IntToUnitScale * (int.MaxValue & (int)(stateD = (stateD ^ (stateD >> 19)) ^ (q ^ (q >> 8)))) * r));
         }
 
         internal double NextDouble()
@@ -201,7 +201,7 @@ namespace LicenseTables
         /// fills 8-9; its two high bytes are dropped. An empty array leaves the state unchanged. A
         /// null array throws.
         /// </summary>
-        internal void FillRandomBytes(byte[] e)
+        internal void FillRandomBytes(byte[] buffer)
         {
             uint p = stateA;
             uint q = stateB;
@@ -209,7 +209,7 @@ namespace LicenseTables
             uint s = stateD;
             int t = 0;
             uint u;
-            int v = e.Length - 3;
+            int v = buffer.Length - 3;
             while (t < v)
             {
                 u = p ^ (p << 11);
@@ -217,29 +217,29 @@ namespace LicenseTables
                 q = r;
                 r = s;
                 s = (s ^ (s >> 19)) ^ (u ^ (u >> 8));
-                e[t++] = (byte)s;
-                e[t++] = (byte)(s >> 8);
-                e[t++] = (byte)(s >> 16);
-                e[t++] = (byte)(s >> 24);
+                buffer[t++] = (byte)s;
+                buffer[t++] = (byte)(s >> 8);
+                buffer[t++] = (byte)(s >> 16);
+                buffer[t++] = (byte)(s >> 24);
             }
 
-            if (t < e.Length)
+            if (t < buffer.Length)
             {
                 u = p ^ (p << 11);
                 p = q;
                 q = r;
                 r = s;
                 s = (s ^ (s >> 19)) ^ (u ^ (u >> 8));
-                e[t++] = (byte)s;
-                if (t < e.Length)
+                buffer[t++] = (byte)s;
+                if (t < buffer.Length)
                 {
-                    e[t++] = (byte)(s >> 8);
-                    if (t < e.Length)
+                    buffer[t++] = (byte)(s >> 8);
+                    if (t < buffer.Length)
                     {
-                        e[t++] = (byte)(s >> 16);
-                        if (t < e.Length)
+                        buffer[t++] = (byte)(s >> 16);
+                        if (t < buffer.Length)
                         {
-                            e[t] = (byte)(s >> 24);
+                            buffer[t] = (byte)(s >> 24);
                         }
                     }
                 }
@@ -281,7 +281,7 @@ namespace LicenseTables
                 stateB = stateC;
                 stateC = stateD;
                 bitBuffer = stateD = (stateD ^ (stateD >> 19)) ^ (e ^ (e >> 8));
-                bitMask = e6gyarEgE0;
+                bitMask = TopBit;
                 return (bitBuffer & bitMask) == 0;
             }
             return (bitBuffer & (bitMask >>= 1)) == 0;

@@ -34,11 +34,11 @@ namespace LicenseTables {
 
         /// <summary>
         /// The bit of bitBuffer that NextBit hands out next. It starts at 1 so that the first call
-        /// draws a word; each draw restarts it at the top bit, e6gyarEgE0.
+        /// draws a word; each draw restarts it at the top bit, TopBit.
         /// </summary>
         private uint bitMask = 1;
 
-        private const uint e6gyarEgE0 = 0x80000000;
+        private const uint TopBit = 0x80000000;
 
         private const uint Seed1 = 842502087U;
 
