@@ -478,19 +478,19 @@ namespace TAReports
 
             foreach (int Property in PropertyList)
             {
-                if (Property == 1)
+                if (Property == (int)Status.Created)
                 {
                     report.CreateEntriesIncluded = true;
                 }
-                else if (Property == 2)
+                else if (Property == (int)Status.Run)
                 {
                     report.RunEntriesIncluded = true;
                 }
-                else if (Property == 3)
+                else if (Property == (int)Status.Modified)
                 {
                     report.ModifyEntriesIncluded = true;
                 }
-                else if (Property == 4)
+                else if (Property == (int)Status.Deleted)
                 {
                     report.DeleteEntriesIncluded = true;
                 }
@@ -757,8 +757,7 @@ namespace TAReports
 
                 DateTime cDate, nDate;
                 Int32 DaysElapsed, OffSet;
-                DateTime dt = DateTime.Now;
-                OffSet = Convert.ToInt16(dt.DayOfWeek - starDayOfWeek);
+                OffSet = Convert.ToInt16(dtNow.DayOfWeek - starDayOfWeek);
                 if (OffSet < 0)
                 {
                     OffSet += 7;
@@ -781,11 +780,9 @@ namespace TAReports
                         }
                     case DateRange.ThisMonth:
                         {
-                            DateTime now = DateTime.Now;
-                            cDate = new DateTime(now.Year, DateTime.Now.Month, 1);
+                            cDate = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
                             dtStartDate = cDate;
-                            DateTime now2 = DateTime.Now;
-                            DaysElapsed = DateTime.DaysInMonth(now2.Year, DateTime.Now.Month) - 1;
+                            DaysElapsed = DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month) - 1;
                             nDate = cDate.AddDays(DaysElapsed);
                             dtEndDate = nDate;
                             break;
@@ -834,19 +831,19 @@ namespace TAReports
                 {
                     if (report.CreateEntriesIncluded == true)
                     {
-                        PropertyList.Add(1);
+                        PropertyList.Add((int)Status.Created);
                     }
                     if (report.RunEntriesIncluded == true)
                     {
-                        PropertyList.Add(2);
+                        PropertyList.Add((int)Status.Run);
                     }
                     if (report.ModifyEntriesIncluded == true)
                     {
-                        PropertyList.Add(3);
+                        PropertyList.Add((int)Status.Modified);
                     }
                     if (report.DeleteEntriesIncluded == true)
                     {
-                        PropertyList.Add(4);
+                        PropertyList.Add((int)Status.Deleted);
                     }
                 }
             }

@@ -104,7 +104,6 @@ namespace TAReports
             {
                 if (string.IsNullOrEmpty(NewExtantion) == false && string.IsNullOrEmpty(OldExtantion) == false)
                 {
-                    String filterExpression = string.Empty;
                     DataRow[] filteredResults = MasterData.Tables[0].Select(("FileExtension = '" + NewExtantion.Replace("'", "''") + "'") + (" OR FileExtension = '" + OldExtantion.Replace("'", "''") + "'"));
 
                     if (filteredResults.Count() == 0)
@@ -128,7 +127,6 @@ namespace TAReports
         {
             try
             {
-                String filterExpression = string.Empty;
                 DataTable filteredTable = new DataTable();
                 foreach (string filepath in TestFilePath)
                 {
