@@ -410,8 +410,8 @@ namespace TAReports
         private void AllSpecifiedRun()
         {
             DataRow[] FilterXmlRow;
-            string iDateRange = String.Empty;
-            DataRow[] FilterStartEndDateResult;
+            string iPropertyClause = String.Empty;
+            DataRow[] PropertyRows;
             DataRow[] EventsFromStartDate;
             DataRow[] EventsUntilEndDate;
 
@@ -425,17 +425,17 @@ namespace TAReports
                     return;
 
                 // Filter the data based on the selected event properties
-                iDateRange = FilterPropertyClause();
-                FilterStartEndDateResult = FilterXmlRow.CopyToDataTable().Select(iDateRange);
+                iPropertyClause = FilterPropertyClause();
+                PropertyRows = FilterXmlRow.CopyToDataTable().Select(iPropertyClause);
 
-                if (FilterStartEndDateResult.Count() == 0)
+                if (PropertyRows.Count() == 0)
                     return;
 
                 // To Filter the Events from the start date
-                EventsFromStartDate = FilterStartEndDateResult.CopyToDataTable().Select(FilterPropertyClause(true));
+                EventsFromStartDate = PropertyRows.CopyToDataTable().Select(FilterDateClause(true));
 
                 // To Filter the Events up to the end date
-                EventsUntilEndDate = EventsFromStartDate.CopyToDataTable().Select(FilterPropertyClause(false));
+                EventsUntilEndDate = EventsFromStartDate.CopyToDataTable().Select(FilterDateClause(false));
 
                 // Add Filtered Data to Report Output Collection
                 AddTimeLineRows(EventsUntilEndDate.CopyToDataTable());
@@ -494,9 +494,9 @@ namespace TAReports
                     DataRow[] FromStartDate, UntilEndDate;
 
                     // Execute Rows from the start date
-                    FromStartDate = PropertyRows.CopyToDataTable().Select(FilterPropertyClause(true));
+                    FromStartDate = PropertyRows.CopyToDataTable().Select(FilterDateClause(true));
                     // Execute Rows up to the end date
-                    UntilEndDate = FromStartDate.CopyToDataTable().Select(FilterPropertyClause(false));
+                    UntilEndDate = FromStartDate.CopyToDataTable().Select(FilterDateClause(false));
 
                     // Add Filtered Data to Report Output Collection
                     AddTimeLineRows(UntilEndDate.CopyToDataTable());
@@ -556,9 +556,9 @@ namespace TAReports
                         DataRow[] FromStartDate, UntilEndDate;
 
                         // Execute Rows from the start date
-                        FromStartDate = PropertyRows.CopyToDataTable().Select(FilterPropertyClause(true));
+                        FromStartDate = PropertyRows.CopyToDataTable().Select(FilterDateClause(true));
                         // Execute Rows up to the end date
-                        UntilEndDate = FromStartDate.CopyToDataTable().Select(FilterPropertyClause(false));
+                        UntilEndDate = FromStartDate.CopyToDataTable().Select(FilterDateClause(false));
 
                         // Add Filtered Data to Report Output Collection
                         AddTimeLineRows(UntilEndDate.CopyToDataTable());
@@ -725,7 +725,7 @@ namespace TAReports
         /// xml data for the specific set of dates
         /// </summary>
         /// <returns>Date Condition</returns>
-        private string FilterPropertyClause(bool isStartEventRequired)
+        private string FilterDateClause(bool isStartEventRequired)
         {
             string ConditionString = string.Empty;
 
