@@ -450,8 +450,8 @@ namespace TAReports
                 }
                 else if (SavingReportType == ReportType.WorkFlowTimeline)
                 {
-                    TAWorkFlowTimelneReport objTATestTimelineReport = (TAWorkFlowTimelneReport)SavingReport;
-                    SetTimelineFilters(objTATestTimelineReport.FilterProperty);
+                    TAWorkFlowTimelneReport objTAWorkFlowTimelineReport = (TAWorkFlowTimelneReport)SavingReport;
+                    SetTimelineFilters(objTAWorkFlowTimelineReport.FilterProperty);
                     return true;
                 }
                 else
