@@ -69,7 +69,6 @@ namespace TAReports
                         }
 
                         File.Flush();
-                        File.Close();
                         return true;
                     }
                     else

@@ -324,7 +324,6 @@ namespace TAReports
                     // An empty data source file holds no log data
                     if (iFileStream.Length <= 0L)
                     {
-                        iFileStream.Close();
                         return false;
                     }
 
@@ -337,9 +336,6 @@ namespace TAReports
 
                     // Flush the file stream
                     iFileStream.Flush();
-
-                    // Close the file stream
-                    iFileStream.Close();
 
                     // Retturn success :)
                     return true;
